@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>
+/// Platform group kinds.
+/// </summary>
+public enum PlatformGroupType { Grass, Winter,Common,Fire}

@@ -218,7 +218,7 @@ namespace UnityEngine
     public class MonoBehaviour : Component
     {
         internal bool awoken, started;
-        List<KeyValuePair<IEnumerator, float>> routines = new List<KeyValuePair<IEnumerator, float>>();
+        List<(IEnumerator body, float wait)> routines = new List<(IEnumerator, float)>();
 
         /// <summary>
         /// Runs the routine to its first yield now, then on from there each frame; a WaitForSeconds
@@ -226,7 +226,7 @@ namespace UnityEngine
         /// </summary>
         public void StartCoroutine(IEnumerator routine)
         {
-            if (routine.MoveNext()) routines.Add(new KeyValuePair<IEnumerator, float>(routine, (routine.Current as WaitForSeconds)?.seconds ?? 0));
+            if (routine.MoveNext()) routines.Add((routine, (routine.Current as WaitForSeconds)?.seconds ?? 0));
         }
 
         /// <summary>
@@ -235,20 +235,20 @@ namespace UnityEngine
         internal void StepRoutines()
         {
             var waiting = routines;
-            routines = new List<KeyValuePair<IEnumerator, float>>();
+            routines = new List<(IEnumerator, float)>();
             if (!gameObject.activeInHierarchy) return;
             foreach (var routine in waiting)
             {
-                float left = routine.Value - Time.deltaTime;
-                if (left > 0) routines.Add(new KeyValuePair<IEnumerator, float>(routine.Key, left));
-                else StartCoroutine(routine.Key);
+                float left = routine.wait - Time.deltaTime;
+                if (left > 0) routines.Add((routine.body, left));
+                else StartCoroutine(routine.body);
             }
         }
 
         internal void Reset()
         {
             awoken = started = false;
-            routines = new List<KeyValuePair<IEnumerator, float>>();
+            routines = new List<(IEnumerator, float)>();
         }
 
         /// <summary>

@@ -62,17 +62,18 @@ namespace UnityEngine
             Time.time += Time.deltaTime;
             Input.mouseUp = mouseReleased;
             mouseReleased = false;
-            foreach (MonoBehaviour behaviour in Behaviours(null).Where(b => b.awoken && !b.started))
+            List<MonoBehaviour> behaviours = Behaviours(null);
+            foreach (MonoBehaviour behaviour in behaviours.Where(b => b.awoken && !b.started))
             {
                 if (!behaviour.gameObject.activeInHierarchy) continue;
                 behaviour.started = true;
                 behaviour.Call("Start");
             }
-            foreach (MonoBehaviour behaviour in Behaviours(null).Where(b => b.started))
+            foreach (MonoBehaviour behaviour in behaviours.Where(b => b.started))
             {
                 if (behaviour.gameObject.activeInHierarchy) behaviour.Call("Update");
             }
-            foreach (MonoBehaviour behaviour in Behaviours(null))
+            foreach (MonoBehaviour behaviour in behaviours)
             {
                 behaviour.StepRoutines();
             }

@@ -35,7 +35,7 @@ public class GameManager : MonoBehaviour
     /// <summary>
     /// Adds the change to the saved total; a purchase passes the negative price.
     /// </summary>
-    public void SetAllDiamand(int change)
+    public void SetAllDiamond(int change)
     {
         PlayerPrefs.SetInt("AllDiamond", GetAllDiamond() + change);
     }

@@ -93,7 +93,7 @@ public class StoryPanel : MonoBehaviour
         }
         else if (price <= GameManager.Instance.GetAllDiamond() && isUnlocked[currentIndex - 1])
         {
-            GameManager.Instance.SetAllDiamand(-price);
+            GameManager.Instance.SetAllDiamond(-price);
             GameManager.Instance.SetStoryUnlocked(currentIndex);
             isUnlocked[currentIndex] = true;
             // Same colour that Init gives unlocked items.

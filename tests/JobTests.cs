@@ -121,7 +121,7 @@ public class JobTests : SceneTest
     public void StoryShopListsTheStoriesAndSnapsTheDragToTheNearest()
     {
         Program.Start();
-        GameManager.Instance.SetAllDiamand(150);
+        GameManager.Instance.SetAllDiamond(150);
         Do("click Canvas/MainPanel/Buttons/ButtonStory");
         Assert.False(Shown(Menu));
         Assert.Equal(4, Items.childCount);
@@ -145,10 +145,10 @@ public class JobTests : SceneTest
     {
         Program.Start();
         GameManager manager = GameManager.Instance;
-        manager.SetAllDiamand(90);
+        manager.SetAllDiamond(90);
         Do("click Canvas/MainPanel/Buttons/ButtonStory", "drag -160", "click Canvas/StoryPanel/ButtonBuy");
         Assert.Equal(90, manager.GetAllDiamond());
-        manager.SetAllDiamand(400);
+        manager.SetAllDiamond(400);
         Do("drag -320", "click Canvas/StoryPanel/ButtonBuy");
         Assert.False(manager.GetStoryUnlocked(2));
         Assert.Equal(490, manager.GetAllDiamond());
@@ -181,7 +181,7 @@ public class JobTests : SceneTest
     public void BackAndResetReloadTheSceneAndResetClearsTheData()
     {
         Program.Start();
-        GameManager.Instance.SetAllDiamand(100);
+        GameManager.Instance.SetAllDiamond(100);
         AudioSource firstClicks = Clicks;
         Do("click Canvas/MainPanel/Buttons/ButtonStory", "click Canvas/StoryPanel/ButtonBack");
         Assert.True(Shown(Menu));

@@ -38,8 +38,8 @@ public class RuleTests : SceneTest
         Assert.False(manager.GetStoryUnlocked(2));
 
         manager.SetIsMusicOn(false);
-        manager.SetAllDiamand(300);
-        manager.SetAllDiamand(-120);
+        manager.SetAllDiamond(300);
+        manager.SetAllDiamond(-120);
         manager.SetStoryUnlocked(2);
         Assert.False(manager.GetIsMusicOn());
         Assert.Equal(180, manager.GetAllDiamond());

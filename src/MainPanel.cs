@@ -144,6 +144,6 @@ public class MainPanel : MonoBehaviour
         EventCenter.Broadcast(EventDefine.ButtonClip);
         GameManager.Instance.ResetData();
         // Reloading the active scene runs every panel's Awake again on the reset data.
-        UnityEngine.SceneManagement.SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
+        SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
     }
 }
